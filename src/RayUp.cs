@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Tilemaps;
+
+
+//上下左右 射线检测
+public class RayUp : IeGetAroundObject
+{
+   GameObject RaygameObject;
+    float distance;
+    Tagtile tagtile;
+    Vector3 ThisPostion;
+    /// <summary>
+    /// The floor test below uses the position taken here, while the cast uses the position at call
+    /// time.
+    /// </summary>
+    public RayUp(GameObject RaygameObject,float distance) {
+        this.RaygameObject = RaygameObject;
+        this.distance = distance;
+        ThisPostion=RaygameObject.transform.position;
+
+    }
+
+    public List<GameObject> GetAroundObject() {
+        List<GameObject> objects = new List<GameObject>();
+        Vector3 thisPostion = RaygameObject.transform.position;
+      
+        LayerMask layerMask=1<<8;
+        layerMask =~layerMask;
+        tagtile=new Tagtile();
+    
+        // Raycast returns only the nearest hit.
+        RaycastHit2D hitleft = Physics2D.Raycast(thisPostion, Vector2.up,distance, layerMask);
+        
+        if (hitleft.collider!=null) {
+
+            tagtile.inBasetile(hitleft.collider.gameObject.transform.position);
+        }
+     
+
+        if (hitleft.collider!=null) {
+            int Tdistance = Mathf.FloorToInt(hitleft.distance);
+            // Adds the same hit once per floor cell passed, so it can appear floor(distance)+1
+            // times; distance 2.3 gives up to three copies. The first cell without floor returns
+            // the copies so far, which is none if the origin cell lacks floor.
+            for (int k=0;k<=Tdistance;k++) {
+                if (!tagtile.inBasetile(new Vector3(ThisPostion.x, ThisPostion.y+k, ThisPostion.z))) {
+                    return objects;
+                
+                }
+                objects.Add(hitleft.collider.gameObject);
+            }
+
+        }
+        return objects;
+    }
+
+
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[DisallowMultipleComponent]
+public class SteamManager : MonoBehaviour
+{
+    public static bool Initialized
+    {
+        get
+        {
+            return false;
+        }
+    }
+}
