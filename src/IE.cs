@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class IE
+namespace IE
 {
     /// <summary>
     /// Fuse pieces; istransmit records whether this piece has already passed fire on.
