@@ -75,11 +75,16 @@ public static class Game
     }
 
     /// <summary>
-    /// A button by its object's name; a level button also answers to "Level" and its number.
+    /// A button's name: its object's, but "Level" and its number for a level select button.
     /// </summary>
+    static string Label(GameObject g)
+    {
+        return g.name == "SampleButton(Clone)" ? "Level" + g.GetComponent<Grade>().Level : g.name;
+    }
+
     static void Click(string name)
     {
-        Button button = Shown().Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null && (b.name == name || (b.GetComponent<Grade>() != null && "Level" + b.GetComponent<Grade>().Level == name)));
+        Button button = Shown().Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null && Label(b.gameObject) == name);
         if (button == null)
         {
             Console.WriteLine("no button " + name);
@@ -134,8 +139,7 @@ public static class Game
         StringBuilder view = new StringBuilder();
         List<GameObject> shown = Shown();
         view.AppendLine("scene " + SceneManager.GetActiveScene().buildIndex + (Engine.Running ? "" : " (closed)"));
-        IEnumerable<string> buttons = shown.Where(g => g.GetComponent<Button>() != null && g.GetComponent<Grade>() == null)
-            .Select(g => g.name + (g.GetComponent<Image>()?.sprite != null ? "[" + g.GetComponent<Image>().sprite.name + "]" : ""));
+        IEnumerable<string> buttons = shown.Where(g => g.GetComponent<Button>() != null).Select(g => Label(g) + Icon(g));
         view.AppendLine("buttons: " + string.Join(" ", buttons));
         view.AppendLine("texts: " + string.Join(" | ", shown.Select(g => g.GetComponent<Text>()?.text).Where(t => !string.IsNullOrEmpty(t))));
         view.AppendLine("playing: " + string.Join(" ", shown.Where(g => g.GetComponent<AudioSource>()?.isPlaying == true).Select(g => g.name)));
@@ -150,6 +154,12 @@ public static class Game
             AppendGrid(view, grid, shown);
         }
         return view.ToString();
+    }
+
+    static string Icon(GameObject button)
+    {
+        Image image = button.GetComponentsInChildren<Image>().FirstOrDefault(i => i.sprite != null && i.gameObject.activeInHierarchy);
+        return image != null ? "[" + image.sprite.name + "]" : "";
     }
 
     static void AppendGrid(StringBuilder view, Grid grid, List<GameObject> shown)

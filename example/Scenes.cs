@@ -27,6 +27,9 @@ public static partial class Scenes
             case 0:
                 Menu();
                 break;
+            case 1:
+                LevelSelect();
+                break;
             case 3:
                 End();
                 break;
@@ -109,6 +112,46 @@ public static partial class Scenes
         MakeButton("Exit", ui.ExitGame);
         settings.Soundobject = MakeButton("Sound", settings.OnSoundButtonDown);
         settings.Bgmobject = MakeButton("Music", settings.OnBgmButtonDown);
+    }
+
+    /// <summary>
+    /// A level button as its prefab stands: a Button with a "Text" label and a "type" lock image.
+    /// </summary>
+    static GameObject LevelButton(string name)
+    {
+        GameObject button = Engine.Asset(name);
+        button.AddComponent<Image>();
+        button.AddComponent<Button>();
+        Make("Text", button.transform).AddComponent<Text>();
+        Make("type", button.transform).AddComponent<Image>().sprite = Sprite("Lock");
+        return button;
+    }
+
+    static GameObject Scrollbar(string name)
+    {
+        GameObject g = Make(name);
+        g.AddComponent<Scrollbar>();
+        g.AddComponent<Scroll>();
+        return g;
+    }
+
+    static void LevelSelect()
+    {
+        Camera();
+        Fade();
+        UIManager ui = Ui();
+        LevelChoice levels = Make("LevelChoice").AddComponent<LevelChoice>();
+        levels.LevelTotal = PlayerBoom.MaxLevelGrade;
+        levels.SampleButton = LevelButton("SampleButton");
+        levels.Parent = Make("Levels");
+        levels.Scrollbar = Scrollbar("LevelScrollbar");
+        BagChoice bag = Make("BagChoice").AddComponent<BagChoice>();
+        bag.ItemUI = LevelButton("ItemUI");
+        bag.ItemUI.AddComponent<Grade>().Level = 1;
+        bag.ItemNumber = 3;
+        bag.Parent = Make("Bag");
+        bag.Scrollbar = Scrollbar("BagScrollbar");
+        MakeButton("Back", () => ui.LoadScene(0));
     }
 
     static void End()

@@ -13,6 +13,7 @@ public class BagChoice : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        InstaneButton();
     }
 
     // Update is called once per frame

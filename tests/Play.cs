@@ -26,6 +26,8 @@ public static class Play
         PlayerBoom._UnlockLevel = 0;
         SoundSett.Sound = true;
         SoundSett.Bgm = true;
+        Screen.width = 1080;
+        Screen.height = 1920;
     }
 
     public static void Run(params string[] commands)
