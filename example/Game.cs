@@ -101,6 +101,10 @@ public static class Game
 
     static Vector3 Cell(string[] words)
     {
+        if (Grid() == null)
+        {
+            throw new ArgumentException("no grid");
+        }
         return Grid().GetCellCenterWorld(new Vector3Int(int.Parse(words[1]), int.Parse(words[2]), 0));
     }
 

@@ -17,6 +17,7 @@ public static partial class Scenes
 
     public static void Register()
     {
+        Assets();
         SceneManager.sceneLoaded += (scene, mode) => Build(scene.buildIndex);
     }
 
@@ -29,6 +30,9 @@ public static partial class Scenes
                 break;
             case 1:
                 LevelSelect();
+                break;
+            case 2:
+                BombLevel();
                 break;
             case 3:
                 End();
