@@ -106,6 +106,25 @@ public static partial class Scenes
         Piece('~', "Continuoustransmission").AddComponent<Continuoustransmission>().FireAnim = fire;
         Piece('i', "Delayedignition").AddComponent<Delayedignition>().FireAnim = fire;
         Piece('x', "Block").tag = "Candestroy";
+        Piece('k', "Bumper").AddComponent<itemColliderevent>();
+        FlipBoom flipBoom = Piece('f', "FlipBoom").AddComponent<FlipBoom>();
+        flipBoom.dircent = 2;
+        flipBoom.No = Tiles['N'];
+        flipBoom.Yes = Tiles['Y'];
+        foreach ((char c, string tag) in new[] { ('p', "Red"), ('g', "Green") })
+        {
+            GameObject paint = Piece(c, "FilpColor" + tag);
+            paint.tag = tag;
+            FilpColor color = paint.AddComponent<FilpColor>();
+            color.Red = Tiles['R'];
+            color.Green = Tiles['G'];
+        }
+        foreach ((char c, FlyBoom.Direction direction) in new[] { ('n', FlyBoom.Direction.Up), ('s', FlyBoom.Direction.Down), ('e', FlyBoom.Direction.Right), ('w', FlyBoom.Direction.Left) })
+        {
+            GameObject fly = Piece(c, "FlyBoom" + direction);
+            fly.AddComponent<Rigidbody2D>();
+            fly.AddComponent<FlyBoom>().direction = direction;
+        }
         Levels();
     }
 

@@ -18,9 +18,9 @@ public class FlyBoom : MonoBehaviour, IeFlyBoom
 	{
 		if (this.ismove)
 		{
-			// Heads for the point 100 units from the world origin in the chosen direction, not 100
-			// units from the bomb, at one unit per second.
-			base.transform.position = Vector3.MoveTowards(base.transform.position, this.GetVector(this.direction) * 100f, Time.deltaTime);
+			// Heads for the point 100 units from the bomb in the chosen direction, at one unit per
+			// second.
+			base.transform.position = Vector3.MoveTowards(base.transform.position, base.transform.position + (Vector3)this.GetVector(this.direction) * 100f, Time.deltaTime);
 		}
 	}
 

@@ -12,11 +12,6 @@ public class BombTests
         get { return Play.Find<PlayerBoom>(); }
     }
 
-    static int Count(string name)
-    {
-        return Engine.Objects.Count(g => g.name == name);
-    }
-
     [Fact]
     public void TheLevelLoadsItsPiecesAndHidesItsTileMaps()
     {
@@ -46,14 +41,14 @@ public class BombTests
         Play.Run("tap 2 1");
         Assert.Null(Player.MouseTile);
         Assert.Equal(new Vector3(2.5f, 1.5f, 0), bomb.transform.position);
-        Assert.Equal(1, Count("PutAnim(Clone)"));
+        Assert.Equal(1, Play.Count("PutAnim(Clone)"));
         Assert.Equal("Put", Player.AudioSource.clip.name);
         Assert.True(Player.AudioSource.isPlaying);
-        Assert.Equal(0, Count("Range(Clone)"));
+        Assert.Equal(0, Play.Count("Range(Clone)"));
         Play.Run("wait 0.1");
         Assert.Contains("  1 .ob*T..", Game.View());
         Play.Run("hold 2 1", "tap 2 0");
-        Assert.Equal(0, Count("Range(Clone)"));
+        Assert.Equal(0, Play.Count("Range(Clone)"));
         Play.Run("wait 0.1");
         Assert.Contains("  1 .o*.T..", Game.View());
     }

@@ -43,6 +43,11 @@ public static class Play
         return Engine.Objects.Where(g => name == null || g.name == name).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
     }
 
+    public static int Count(string name)
+    {
+        return Engine.Objects.Count(g => g.name == name);
+    }
+
     public static int Scene
     {
         get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex; }
