@@ -37,6 +37,12 @@ public static partial class Scenes
             case 3:
                 End();
                 break;
+            case 4:
+                SwitchPuzzle();
+                break;
+            case 5:
+                PushPuzzle();
+                break;
         }
     }
 
