@@ -81,7 +81,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject { get; internal set; }
-        public Collider2D collider { get; internal set; }
     }
 
     public static class Physics2D
@@ -210,7 +209,7 @@ namespace UnityEngine
 
         static void Report(BoxCollider2D to, BoxCollider2D other)
         {
-            Collision2D collision = new Collision2D { gameObject = other.gameObject, collider = other };
+            Collision2D collision = new Collision2D { gameObject = other.gameObject };
             foreach (Component c in to.gameObject.components.ToArray())
             {
                 if (c is MonoBehaviour b && b.enabled)
