@@ -80,7 +80,14 @@ namespace UnityEngine.Events
         {
             foreach (UnityAction call in listeners.ToArray())
             {
-                call();
+                try
+                {
+                    call();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e.GetType().Name + ": " + e.Message);
+                }
             }
         }
 
