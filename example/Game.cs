@@ -94,18 +94,19 @@ public static class Game
         Engine.Frame();
     }
 
-    static Grid Grid()
+    static Grid Grid(List<GameObject> shown)
     {
-        return Shown().Select(g => g.GetComponent<Grid>()).FirstOrDefault(g => g != null);
+        return shown.Select(g => g.GetComponent<Grid>()).FirstOrDefault(g => g != null);
     }
 
     static Vector3 Cell(string[] words)
     {
-        if (Grid() == null)
+        Grid grid = Grid(Shown());
+        if (grid == null)
         {
             throw new ArgumentException("no grid");
         }
-        return Grid().GetCellCenterWorld(new Vector3Int(int.Parse(words[1]), int.Parse(words[2]), 0));
+        return grid.GetCellCenterWorld(new Vector3Int(int.Parse(words[1]), int.Parse(words[2]), 0));
     }
 
     /// <summary>
@@ -152,7 +153,7 @@ public static class Game
         {
             view.AppendLine("fade: " + fade.GetComponent<Image>().color.a.ToString("0.00", CultureInfo.InvariantCulture));
         }
-        Grid grid = Grid();
+        Grid grid = Grid(shown);
         if (grid != null)
         {
             AppendGrid(view, grid, shown);
@@ -176,6 +177,11 @@ public static class Game
         BoundsInt[] bounds = maps.Select(m => m.cellBounds).ToArray();
         int left = bounds.Min(b => b.min.x);
         int right = bounds.Max(b => b.max.x);
+        Dictionary<Vector3Int, char> pieces = new Dictionary<Vector3Int, char>();
+        foreach (GameObject g in shown.Where(g => g.GetComponent<SpriteRenderer>() != null && Scenes.Chars.ContainsKey(g.name.Replace("(Clone)", ""))))
+        {
+            pieces.TryAdd(grid.WorldToCell(g.transform.position), Scenes.Chars[g.name.Replace("(Clone)", "")]);
+        }
         view.AppendLine("    " + string.Concat(Enumerable.Range(left, right - left).Select(x => (char)('0' + (x % 10 + 10) % 10))));
         for (int y = bounds.Max(b => b.max.y) - 1; y >= bounds.Min(b => b.min.y); y--)
         {
@@ -183,9 +189,8 @@ public static class Game
             for (int x = left; x < right; x++)
             {
                 Vector3Int cell = new Vector3Int(x, y, 0);
-                GameObject piece = shown.FirstOrDefault(g => g.GetComponent<SpriteRenderer>() != null && Scenes.Chars.ContainsKey(g.name.Replace("(Clone)", "")) && grid.WorldToCell(g.transform.position) == cell);
                 Tilemap map = maps.FirstOrDefault(m => m.color.a > 0 && m.HasTile(cell));
-                row.Append(piece != null ? Scenes.Chars[piece.name.Replace("(Clone)", "")] : map != null ? map.GetTile(cell).name[0] : ' ');
+                row.Append(pieces.TryGetValue(cell, out char piece) ? piece : map != null ? map.GetTile(cell).name[0] : ' ');
             }
             view.AppendLine(y.ToString().PadLeft(3) + " " + row.ToString().TrimEnd());
         }
