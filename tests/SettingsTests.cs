@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,16 +54,23 @@ public class SettingsTests
     }
 
     [Fact]
-    public void OnlyTheFirstKeepSaveLivesThroughSceneLoads()
+    public void OnlyTheFirstKeepSaveLivesThroughSceneLoadsAndTheMenuKeepsTheSettings()
     {
         Play.Start(0);
+        Game.Quit();
+        Game.Start(0);
         KeepSave first = Play.Find<KeepSave>();
-        Play.Run("click Start", "wait 0.3");
+        Play.Run("click Sound", "click Music", "click Start", "wait 0.3");
         Assert.Equal(1, Play.Scene);
         Assert.True(first != null);
         Play.Run("click Back", "wait 0.3");
         Assert.Equal(0, Play.Scene);
         Assert.Same(first, Engine.Objects.Select(g => g.GetComponent<KeepSave>()).Single(k => k != null));
+        Assert.Equal("SoundOff", Icon("Sound"));
+        Assert.Equal("MusicOff", Icon("Music"));
+        Assert.False(SoundSett.Sound);
+        Assert.False(Playing("KeepSave"));
+        Assert.Contains("\"Bgm\":false,\"Sound\":false", File.ReadAllText(Play.SaveFile));
     }
 
     [Fact]
