@@ -18,7 +18,7 @@ public class SoundSett : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-     SpriteChange();
+     SpriteChangeEvent();
     }
     void Update()
     {

@@ -58,6 +58,7 @@ public class MenuTests
         Assert.Equal(7, PlayerBoom._UnlockLevel);
         Assert.False(SoundSett.Bgm);
         Assert.False(SoundSett.Sound);
+        Assert.False(Play.Find<AudioSource>("KeepSave").isPlaying);
     }
 
     [Fact]
