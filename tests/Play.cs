@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -53,9 +54,12 @@ public static class Play
         get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex; }
     }
 
+    /// <summary>
+    /// The game's own save file, joined as SaveLoadFile joins it.
+    /// </summary>
     public static string SaveFile
     {
-        get { return Path.Combine(Application.persistentDataPath, "SteamCloud_Murk.sav"); }
+        get { return Application.persistentDataPath + typeof(SaveLoadFile).GetField("FileName", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
     }
 
     /// <summary>
