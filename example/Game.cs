@@ -44,10 +44,10 @@ public static class Game
                 Click(string.Join(" ", words.Skip(1)));
                 break;
             case "tap":
-                Touch(Cell(words), 1, true);
+                Touch(Cell(words), 1);
                 break;
             case "hold":
-                Touch(Cell(words), 10, false);
+                Touch(Cell(words), 10);
                 break;
             case "key":
                 Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true), false);
@@ -110,10 +110,10 @@ public static class Game
     }
 
     /// <summary>
-    /// A touch on a point, held for the given frames after the one it begins in. A released touch
-    /// also raises the mouse button's release, as Unity reports a touch to mouse readers.
+    /// A touch on a point, held for the given frames after the one it begins in. Its end also
+    /// raises the mouse button's release, as Unity reports a touch to mouse readers.
     /// </summary>
-    static void Touch(Vector3 world, int frames, bool release)
+    static void Touch(Vector3 world, int frames)
     {
         Vector2 screen = Camera.main.WorldToScreenPoint(world);
         Input.mousePosition = screen;
@@ -127,10 +127,7 @@ public static class Game
             Engine.Frame();
         }
         Input.touches[0] = new Touch { phase = TouchPhase.Ended, position = screen };
-        if (release)
-        {
-            Input.Press(KeyCode.Mouse0, true);
-        }
+        Input.Press(KeyCode.Mouse0, true);
         Engine.Frame();
         Input.touches.Clear();
     }

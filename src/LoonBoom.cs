@@ -63,8 +63,9 @@ public class LoonBoom : MonoBehaviour,IeBoom,IeRedBoom,IEBoomRangeAnim
         DownspriteChange();
         yield return new WaitForSeconds(0.4f);
         gameObject.layer = LayerMask.NameToLayer("MouseBoom");
-        // isboom stays true from here until 0.1 s after the blast. Triggers that finish waiting in
-        // that window are dropped, and later ones blast again.
+        // isboom stays true from here until 0.5 s after the blast, past the scans of the neighbours
+        // set off here, so they leave this bomb out. Triggers that finish waiting in that window are
+        // dropped, and later ones blast again.
         if (thisisboom == false)
         {
             thisisboom = true;
@@ -106,11 +107,12 @@ public class LoonBoom : MonoBehaviour,IeBoom,IeRedBoom,IEBoomRangeAnim
             GameObject Sound = Instantiate(Soundobject);
 
             yield return new WaitForSeconds(0.1f);
-            thisisboom = false;
             UpspriteChange();
             // Cleared so the next blast starts from an empty list.
             AroundGameobject.Clear();
             gameObject.layer = LayerMask.NameToLayer("Default");
+            yield return new WaitForSeconds(0.4f);
+            thisisboom = false;
         }
     }
 

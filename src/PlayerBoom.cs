@@ -105,8 +105,9 @@ public class PlayerBoom : MonoBehaviour
 
 
         // While an item is held it follows touch 0, and releasing the mouse button (which Unity
-        // also raises for a touch) drops it on the cell under the touch.
-        if (MouseTile)
+        // also raises for a touch) drops it on the cell under the touch. Not in the frame that
+        // picks it up, whose touch end raises that release too, nor while no touch is down.
+        else if (MouseTile && Input.touchCount > 0)
         {
             FlowerMouser();
             if (Input.GetKeyUp(KeyCode.Mouse0))
@@ -234,9 +235,9 @@ public class PlayerBoom : MonoBehaviour
             LevelGrade += 1;
             if (LevelGrade >= _UnlockLevel)
             {
-                _UnlockLevel = 30;
+                _UnlockLevel = LevelGrade;
             }
-            UnlockLevel = 30;
+            UnlockLevel = _UnlockLevel;
 
             LoadScene();
             // Clearing Load re-enables the FixedUpdate check for the new level's targets.

@@ -114,8 +114,13 @@ public class PlayerMoveTile : MonoBehaviour
                 if (Needdelivery(TargetVector))
                 {
                     // Stepping off the base area wraps the piece to the far edge of the base row
-                    // or column, on the opposite side to the move direction.
+                    // or column, on the opposite side to the move direction, unless a StopMove
+                    // collider stands there.
                     TargetVector = GetdeliveryPostion(MoveVector, Vector3Int.CeilToInt(item.transform.position));
+                    if (Physics2D.OverlapCircle(TargetVector, 0.001f, StopMove))
+                    {
+                        continue;
+                    }
                 }
                 // The loop runs SmoothDamp to completion within one frame, so the move is instant,
                 // not animated.

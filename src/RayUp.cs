@@ -40,16 +40,15 @@ public class RayUp : IeGetAroundObject
 
         if (hitleft.collider!=null) {
             int Tdistance = Mathf.FloorToInt(hitleft.distance);
-            // Adds the same hit once per floor cell passed, so it can appear floor(distance)+1
-            // times; distance 2.3 gives up to three copies. The first cell without floor returns
-            // the copies so far, which is none if the origin cell lacks floor.
+            // The hit is kept once, only if every cell from the origin out to floor(distance) cells
+            // up is floor; the first cell without floor returns none.
             for (int k=0;k<=Tdistance;k++) {
                 if (!tagtile.inBasetile(new Vector3(ThisPostion.x, ThisPostion.y+k, ThisPostion.z))) {
                     return objects;
                 
                 }
-                objects.Add(hitleft.collider.gameObject);
             }
+            objects.Add(hitleft.collider.gameObject);
 
         }
         return objects;

@@ -57,6 +57,9 @@ public class BombTests
     public void FireRunsThroughEveryRelayToTheBombAndTheTargets()
     {
         Play.Start(2, level: 2);
+        GameObject origin = new GameObject("Origin");
+        origin.transform.position = new Vector3(0.5f, 0.5f, 0);
+        Assert.Equal("BoomButton(Clone)", Assert.Single(new RayUp(origin, 2).GetAroundObject()).name);
         Play.Run("tap 0 2", "wait 7");
         Assert.Contains("  1 .~.+b.T", Game.View());
         Play.Run("wait 1");
@@ -81,6 +84,14 @@ public class BombTests
         LoonBoom loon = Play.Find<LoonBoom>();
         Assert.Same(loon.UnDown, loon.GetComponent<SpriteRenderer>().sprite);
         Assert.Equal(0, loon.gameObject.layer);
+        SpriteRenderer next = Object.Instantiate(loon.gameObject, new Vector3(2.5f, 1.5f, 0), Quaternion.identity, loon.transform.parent).GetComponent<SpriteRenderer>();
+        Play.Run("wait 0.02");
+        loon.Boom();
+        Play.Run("wait 0.6");
+        Assert.Same(loon.Down, next.sprite);
+        Play.Run("wait 2");
+        Assert.Same(loon.UnDown, loon.GetComponent<SpriteRenderer>().sprite);
+        Assert.Same(loon.UnDown, next.sprite);
     }
 
     [Fact]
@@ -125,10 +136,14 @@ public class BombTests
         Assert.Equal(1, PlayerBoom.LevelGrade);
         Play.Run("wait 0.7");
         Assert.Equal(2, PlayerBoom.LevelGrade);
-        Assert.Equal(30, PlayerBoom._UnlockLevel);
-        Assert.Equal(30, PlayerBoom.UnlockLevel);
-        Assert.Contains("\"UnlockLevel\":30", File.ReadAllText(Play.SaveFile));
+        Assert.Equal(2, PlayerBoom._UnlockLevel);
+        Assert.Equal(2, PlayerBoom.UnlockLevel);
+        Assert.Contains("\"UnlockLevel\":2,", File.ReadAllText(Play.SaveFile));
         Assert.Contains("  2 o>v....", Game.View());
+        Play.Start(2);
+        PlayerBoom._UnlockLevel = 5;
+        Play.Run("hold 3 1", "tap 2 1", "tap 1 1", "wait 2.7");
+        Assert.Equal(5, PlayerBoom.UnlockLevel);
     }
 
     [Fact]

@@ -41,5 +41,7 @@ public class PuzzleTests
         Play.Run("key D", "key D", "key D", "key D");
         Assert.Contains("  2 P#.T\n  1 ....\n  0 P...", Game.View());
         Assert.Equal(5, Play.Scene);
+        Play.Run("key D", "key S");
+        Assert.Contains("  2 .#.T\n  1 P...\n  0 TP..", Game.View());
     }
 }
