@@ -6,39 +6,39 @@ public class FlyBoom : MonoBehaviour, IeFlyBoom
 	public void Boom()
 	{
 		print("fly");
-		base.StartCoroutine(this.Fly());
+		StartCoroutine(Fly());
 	}
 
 	private void Start()
 	{
-		base.GetComponent<BoxCollider2D>().isTrigger = true;
+		GetComponent<BoxCollider2D>().isTrigger = true;
 	}
 
 	private void Update()
 	{
-		if (this.ismove)
+		if (ismove)
 		{
 			// Heads for the point 100 units from the bomb in the chosen direction, at one unit per
 			// second.
-			base.transform.position = Vector3.MoveTowards(base.transform.position, base.transform.position + (Vector3)this.GetVector(this.direction) * 100f, Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, transform.position + (Vector3)GetVector(direction) * 100f, Time.deltaTime);
 		}
 	}
 
-	private Vector2 GetVector(FlyBoom.Direction direction)
+	private Vector2 GetVector(Direction direction)
 	{
-		if (direction == FlyBoom.Direction.Down)
+		if (direction == Direction.Down)
 		{
 			return Vector2.down;
 		}
-		if (direction == FlyBoom.Direction.Left)
+		if (direction == Direction.Left)
 		{
 			return Vector2.left;
 		}
-		if (direction == FlyBoom.Direction.Right)
+		if (direction == Direction.Right)
 		{
 			return Vector2.right;
 		}
-		if (direction == FlyBoom.Direction.Up)
+		if (direction == Direction.Up)
 		{
 			return Vector2.up;
 		}
@@ -50,16 +50,15 @@ public class FlyBoom : MonoBehaviour, IeFlyBoom
 		yield return new WaitForSeconds(0.1f);
 		// Repeated Boom calls each start a coroutine, but this flag lets only the first one
 		// launch.
-		if (!this.isFlyBoom)
+		if (!isFlyBoom)
 		{
 			print("fly");
-			this.isFlyBoom = true;
+			isFlyBoom = true;
 			// The collider stays a trigger until launch, so OnCollisionEnter2D cannot fire before
 			// flight.
-			base.GetComponent<BoxCollider2D>().isTrigger = false;
-			this.ismove = true;
+			GetComponent<BoxCollider2D>().isTrigger = false;
+			ismove = true;
 		}
-		yield break;
 	}
 
 	public void OnCollisionEnter2D(Collision2D collision)
@@ -81,10 +80,10 @@ public class FlyBoom : MonoBehaviour, IeFlyBoom
 			Destroy(collision.gameObject);
 		}
 		// The bomb destroys itself on its first collision, whatever it hit.
-		Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
-	public FlyBoom.Direction direction;
+	public Direction direction;
 
 	private bool isFlyBoom;
 
