@@ -110,7 +110,6 @@ public class Boom : MonoBehaviour, IeBoom, IEBoomRangeAnim {
     }
     void Postion() {
       
-        List<Vector3> postions = new List<Vector3>();
         foreach (Vector3 postion in new AroundPostion(gameObject.transform.position, dircent).GetPostion()) {
             // The blast animation is placed before the tile flip here, the reverse of RedBoom.
             InstateBoom(postion);
@@ -134,7 +133,6 @@ public class Boom : MonoBehaviour, IeBoom, IEBoomRangeAnim {
      
         yield return new WaitForSeconds(0.1f);
         CleanRangeAnim();
-        List<Vector3> postions = new List<Vector3>();
         // Held on "MouseBoom" only while the cells are worked out. The layer always ends on
         // "Default".
         gameObject.layer=LayerMask.NameToLayer("MouseBoom");

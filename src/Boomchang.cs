@@ -73,17 +73,16 @@ public class Boomchang : MonoBehaviour,IeBoom
 
     void InstateBoom(Vector3 Postion)
     {
-        GameObject ABcd = Instantiate(BoomAnim, Postion, Quaternion.identity);
+        Instantiate(BoomAnim, Postion, Quaternion.identity);
 
     }
 
     void Postion()
     {
-        List<Vector3> Postion = new List<Vector3>();
-        Postion = new AroundPostion(this.gameObject.transform.position, 2).GetPostion();
-        for (int a = 0; a < Postion.Count; a++)
+        List<Vector3> postions = new AroundPostion(this.gameObject.transform.position, 2).GetPostion();
+        for (int a = 0; a < postions.Count; a++)
         {
-            InstateBoom(Postion[a]);
+            InstateBoom(postions[a]);
         }
     }
 

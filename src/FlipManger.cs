@@ -48,17 +48,17 @@ public class FlipManger : MonoBehaviour
     {
         public void RedAnim(Vector3 vector3)
         {
-            GameObject Anim = Instantiate(RedObject, vector3, Quaternion.identity);
+            Instantiate(RedObject, vector3, Quaternion.identity);
         }
 
         public void GreenAnim(Vector3 vector3)
         {
-            GameObject Anim = Instantiate(GreenObject, vector3, Quaternion.identity);
+            Instantiate(GreenObject, vector3, Quaternion.identity);
         }
 
         public void Soundinstan()
         {
-            GameObject Anim = Instantiate(Soundobject);
+            Instantiate(Soundobject);
         }
     }
 

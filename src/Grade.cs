@@ -40,8 +40,7 @@ public class Grade : MonoBehaviour
     }
     private void BoolLock()
     {
-        int a = PlayerBoom.UnlockLevel + 1;
-        if (Level <= a)
+        if (Level <= PlayerBoom.UnlockLevel + 1)
         {
             Lock = false;
         }

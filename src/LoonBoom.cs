@@ -104,7 +104,7 @@ public class LoonBoom : MonoBehaviour,IeBoom,IeRedBoom,IEBoomRangeAnim
                 }
             }
 
-            GameObject Sound = Instantiate(Soundobject);
+            Instantiate(Soundobject);
 
             yield return new WaitForSeconds(0.1f);
             UpspriteChange();
@@ -118,13 +118,12 @@ public class LoonBoom : MonoBehaviour,IeBoom,IeRedBoom,IEBoomRangeAnim
 
     void InstateBoom(Vector3 Postion)
     {
-        GameObject T1 = Instantiate(BoomAnim, Postion, Quaternion.identity);
+        Instantiate(BoomAnim, Postion, Quaternion.identity);
     }
 
     void Postion()
     {
-        List<Vector3> vectors = new List<Vector3>();
-        vectors = new AroundPostion(gameObject.transform.position, dircent).GetPostion();
+        List<Vector3> vectors = new AroundPostion(gameObject.transform.position, dircent).GetPostion();
         foreach (Vector3 Postion in vectors)
         {
             flipManger.SuchTile(Postion);
@@ -152,9 +151,8 @@ public class LoonBoom : MonoBehaviour,IeBoom,IeRedBoom,IEBoomRangeAnim
     {
         yield return new WaitForSeconds(0.1f);
         CleanRangeAnim();
-        List<Vector3> vectors = new List<Vector3>();
         gameObject.layer = LayerMask.NameToLayer("MouseBoom");
-        vectors = new AroundPostion(gameObject.transform.position, dircent).GetPostion();
+        List<Vector3> vectors = new AroundPostion(gameObject.transform.position, dircent).GetPostion();
         foreach (Vector3 Postion in vectors)
         {
             InstateBoomRangeAnim(Postion);

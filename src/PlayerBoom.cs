@@ -159,7 +159,7 @@ public class PlayerBoom : MonoBehaviour
     {
         // The prefab path is "Level/" plus LevelGrade, so level 5 loads Resources/Level/5; the
         // result is not kept because TileTag finds it again by its "TileGrid" tag.
-        GameObject temp = (GameObject)Instantiate(Resources.Load("Level/" + LevelGrade.ToString()));
+        Instantiate(Resources.Load("Level/" + LevelGrade.ToString()));
 
         TileTag();
         instanceLevel();

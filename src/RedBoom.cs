@@ -96,7 +96,6 @@ public class RedBoom : MonoBehaviour,IeRedBoom,IEBoomRangeAnim{
     }
     void Postion() {
 
-        List<Vector3> postions = new List<Vector3>();
         foreach (Vector3 postion in new AroundPostion(gameObject.transform.position, dircent).GetPostion()) {
 
             flipManger.SuchTile(postion);
@@ -112,7 +111,6 @@ public class RedBoom : MonoBehaviour,IeRedBoom,IEBoomRangeAnim{
     IEnumerator AnimBoonRane() {
         yield return new WaitForSeconds(0.1f);
         CleanRangeAnim();
-        List<Vector3> postions = new List<Vector3>();
         // Held on "MouseBoom" only while the cells are worked out. The layer always ends on
         // "Default", whatever it was before.
         gameObject.layer=LayerMask.NameToLayer("MouseBoom");
