@@ -36,17 +36,16 @@ public class AroundPostion
     /// </summary>
     public bool rayleftdisticeCheck(float T)
     {
-        Vector3 Thispostion = ThisPostion;
         // Starts at 0, so the centre tile itself must also be floor.
         for (int i = 0; i <= T; i++)
         {
-            if (!tagtile.inBasetile(new Vector3(Thispostion.x - i, Thispostion.y, Thispostion.z)))
+            if (!tagtile.inBasetile(new Vector3(ThisPostion.x - i, ThisPostion.y, ThisPostion.z)))
             {
                 return false;
             }
             else
             {
-                tagtile.inBasetile(new Vector3(Thispostion.x - i, Thispostion.y, Thispostion.z));
+                tagtile.inBasetile(new Vector3(ThisPostion.x - i, ThisPostion.y, ThisPostion.z));
             }
         }
         return true;
@@ -58,16 +57,15 @@ public class AroundPostion
     public bool rayrightdisticeCheck(float T)
     {
 
-        Vector3 Thispostion = ThisPostion;
         for (int i = 0; i <= T; i++)
         {
-            if (!tagtile.inBasetile(new Vector3(Thispostion.x + i, Thispostion.y, Thispostion.z)))
+            if (!tagtile.inBasetile(new Vector3(ThisPostion.x + i, ThisPostion.y, ThisPostion.z)))
             {
                 return false;
             }
             else
             {
-                tagtile.inBasetile(new Vector3(Thispostion.x + i, Thispostion.y, Thispostion.z));
+                tagtile.inBasetile(new Vector3(ThisPostion.x + i, ThisPostion.y, ThisPostion.z));
             }
         }
         return true;
@@ -78,16 +76,15 @@ public class AroundPostion
     /// </summary>
     public bool rayUpdisticeCheck(float T)
     {
-        Vector3 Thispostion = ThisPostion;
         for (int i = 0; i <= T; i++)
         {
-            if (!tagtile.inBasetile(new Vector3(Thispostion.x, Thispostion.y + i, Thispostion.z)))
+            if (!tagtile.inBasetile(new Vector3(ThisPostion.x, ThisPostion.y + i, ThisPostion.z)))
             {
                 return false;
             }
             else
             {
-                tagtile.inBasetile(new Vector3(Thispostion.x, Thispostion.y + i, Thispostion.z));
+                tagtile.inBasetile(new Vector3(ThisPostion.x, ThisPostion.y + i, ThisPostion.z));
             }
         }
         return true;
@@ -98,16 +95,15 @@ public class AroundPostion
     /// </summary>
     public bool rayDowndisticeCheck(float T)
     {
-        Vector3 Thispostion = ThisPostion;
         for (int i = 0; i <= T; i++)
         {
-            if (!tagtile.inBasetile(new Vector3(Thispostion.x, Thispostion.y - i, Thispostion.z)))
+            if (!tagtile.inBasetile(new Vector3(ThisPostion.x, ThisPostion.y - i, ThisPostion.z)))
             {
                 return false;
             }
             else
             {
-                tagtile.inBasetile(new Vector3(Thispostion.x, Thispostion.y - i, Thispostion.z));
+                tagtile.inBasetile(new Vector3(ThisPostion.x, ThisPostion.y - i, ThisPostion.z));
             }
         }
         return true;
@@ -121,19 +117,18 @@ public class AroundPostion
     {
         //获取Tilemap信息
         tagtile = new Tagtile();
-        Vector3 thispostion = ThisPostion;
         // Mask with only layer 8 set, then inverted so the rays hit every layer except 8.
         LayerMask layerMask = (1 << 8);
         layerMask = ~layerMask;
   
         //左
-        RaycastHit2D[] leftarrays = Physics2D.RaycastAll(thispostion, Vector2.left, distance,layerMask);
+        RaycastHit2D[] leftarrays = Physics2D.RaycastAll(ThisPostion, Vector2.left, distance,layerMask);
         //右
-        RaycastHit2D[] rightarrays = Physics2D.RaycastAll(thispostion, Vector2.right, distance,layerMask);
+        RaycastHit2D[] rightarrays = Physics2D.RaycastAll(ThisPostion, Vector2.right, distance,layerMask);
         //上
-        RaycastHit2D[] Uparrays = Physics2D.RaycastAll(thispostion, Vector2.up, distance,layerMask);
+        RaycastHit2D[] Uparrays = Physics2D.RaycastAll(ThisPostion, Vector2.up, distance,layerMask);
         //下
-        RaycastHit2D[] Downarrays = Physics2D.RaycastAll(thispostion, Vector2.down, distance,layerMask);
+        RaycastHit2D[] Downarrays = Physics2D.RaycastAll(ThisPostion, Vector2.down, distance,layerMask);
         // A ray hit: first collect hit objects reachable over unbroken floor, then add the floor
         // tiles up to the nearest hit.
         if (leftarrays.Length != 0)
@@ -165,8 +160,8 @@ public class AroundPostion
             }
             // Uses hit 0 as the nearest; with distance 1.6 this covers offsets 0 and 1, stopping
             // early at the first non-floor tile.
-            int skg = Mathf.FloorToInt(leftarrays[0].distance);
-            for (int i = 0; i <= skg; i++)
+            int hitDistance = Mathf.FloorToInt(leftarrays[0].distance);
+            for (int i = 0; i <= hitDistance; i++)
             {
                 
                 if (tagtile.inBasetile(new Vector3(ThisPostion.x - i, ThisPostion.y, ThisPostion.z)))
@@ -223,8 +218,8 @@ public class AroundPostion
                 }
 
             }
-            int skg = Mathf.FloorToInt(rightarrays[0].distance);
-            for (int i = 0; i <= skg; i++)
+            int hitDistance = Mathf.FloorToInt(rightarrays[0].distance);
+            for (int i = 0; i <= hitDistance; i++)
             {
                 
                 if (tagtile.inBasetile(new Vector3(ThisPostion.x + i, ThisPostion.y, ThisPostion.z)))
@@ -279,8 +274,8 @@ public class AroundPostion
                 }
 
             }
-            int skg = Mathf.FloorToInt(Uparrays[0].distance);
-            for (int i = 0; i <= skg; i++)
+            int hitDistance = Mathf.FloorToInt(Uparrays[0].distance);
+            for (int i = 0; i <= hitDistance; i++)
             {
                 
                 if (tagtile.inBasetile(new Vector3(ThisPostion.x, ThisPostion.y + i, ThisPostion.z)))
@@ -335,8 +330,8 @@ public class AroundPostion
                 }
 
             }
-            int skg = Mathf.FloorToInt(Downarrays[0].distance);
-            for (int i = 0; i <= skg; i++)
+            int hitDistance = Mathf.FloorToInt(Downarrays[0].distance);
+            for (int i = 0; i <= hitDistance; i++)
             {
                 
                 if (tagtile.inBasetile(new Vector3(ThisPostion.x, ThisPostion.y - i, ThisPostion.z)))
