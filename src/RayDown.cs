@@ -29,11 +29,11 @@ public class RayDown : IeGetAroundObject
         layerMask = ~layerMask;
         // Built on every call, so each call searches the scene for the grid again.
         tagtile = new Tagtile();
-        RaycastHit2D hitleft = Physics2D.Raycast(thisPostion, Vector2.down, distance, layerMask);
-        if (hitleft.collider != null && tagtile.inBasetile(hitleft.collider.gameObject.transform.position))
+        RaycastHit2D hitdown = Physics2D.Raycast(thisPostion, Vector2.down, distance, layerMask);
+        if (hitdown.collider != null && tagtile.inBasetile(hitdown.collider.gameObject.transform.position))
         {
 
-            objects.Add(hitleft.collider.gameObject);
+            objects.Add(hitdown.collider.gameObject);
         }
         return objects;
     }

@@ -30,16 +30,16 @@ public class RayUp : IeGetAroundObject
         tagtile=new Tagtile();
     
         // Raycast returns only the nearest hit.
-        RaycastHit2D hitleft = Physics2D.Raycast(thisPostion, Vector2.up,distance, layerMask);
+        RaycastHit2D hitup = Physics2D.Raycast(thisPostion, Vector2.up,distance, layerMask);
         
-        if (hitleft.collider!=null) {
+        if (hitup.collider!=null) {
 
-            tagtile.inBasetile(hitleft.collider.gameObject.transform.position);
+            tagtile.inBasetile(hitup.collider.gameObject.transform.position);
         }
      
 
-        if (hitleft.collider!=null) {
-            int Tdistance = Mathf.FloorToInt(hitleft.distance);
+        if (hitup.collider!=null) {
+            int Tdistance = Mathf.FloorToInt(hitup.distance);
             // The hit is kept once, only if every cell from the origin out to floor(distance) cells
             // up is floor; the first cell without floor returns none.
             for (int k=0;k<=Tdistance;k++) {
@@ -48,7 +48,7 @@ public class RayUp : IeGetAroundObject
                 
                 }
             }
-            objects.Add(hitleft.collider.gameObject);
+            objects.Add(hitup.collider.gameObject);
 
         }
         return objects;

@@ -29,11 +29,11 @@ public class RayRight : IeGetAroundObject
         layerMask = ~layerMask;
         // Built on every call, so each call searches the scene for the grid again.
         tagtile = new Tagtile();
-        RaycastHit2D hitleft = Physics2D.Raycast(thisPostion, Vector2.right, distance, layerMask);
-        if (hitleft.collider != null && tagtile.inBasetile(hitleft.collider.gameObject.transform.position))
+        RaycastHit2D hitright = Physics2D.Raycast(thisPostion, Vector2.right, distance, layerMask);
+        if (hitright.collider != null && tagtile.inBasetile(hitright.collider.gameObject.transform.position))
         {
 
-            objects.Add(hitleft.collider.gameObject);
+            objects.Add(hitright.collider.gameObject);
         }
         return objects;
     }
