@@ -105,8 +105,8 @@ public class Boom : MonoBehaviour, IeBoom, IEBoomRangeAnim {
 
     void InstateBoomRangeAnim(Vector3 Postion) {
 
-        GameObject gameObject1 = Instantiate(BoomRange, Postion,Quaternion.identity,gameObject.transform);
-        RangeAnimlist.Add(gameObject1);
+        GameObject rangeAnim = Instantiate(BoomRange, Postion,Quaternion.identity,gameObject.transform);
+        RangeAnimlist.Add(rangeAnim);
     }
     void Postion() {
       

@@ -69,13 +69,13 @@ public class Delayedignition : MonoBehaviour, IeTransmit
         // is called repeatedly.
         if (Fire == false)
         {
-            GameObject Ad = Instantiate(FireAnim,transform.position,Quaternion.identity);
+            GameObject fire = Instantiate(FireAnim,transform.position,Quaternion.identity);
 
             Fire = true;
             // The fuse is destroyed 2 s after lighting, which is after the 1.5 s ignition step
             // runs.
             yield return new WaitForSeconds(2);
-            Destroy(Ad);
+            Destroy(fire);
             Destroy(this.gameObject);
         }
         

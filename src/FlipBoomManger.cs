@@ -114,37 +114,37 @@ public class FlipBoomManger
 
     void searchfor(Vector3Int Vector)
     {
-        Vector3Int VectorX = new Vector3Int(Vector.x +1, Vector.y, Vector.z);
+        Vector3Int VectorRight = new Vector3Int(Vector.x +1, Vector.y, Vector.z);
 
-        while (FlipTilemap.HasTile(VectorX) == true && IsinTileChange(VectorX) == false)
+        while (FlipTilemap.HasTile(VectorRight) == true && IsinTileChange(VectorRight) == false)
         {
-            setTile(VectorX);
-            TileChange.Add(VectorX);
-            VectorX = new Vector3Int(VectorX.x + 1, VectorX.y, VectorX.z);
+            setTile(VectorRight);
+            TileChange.Add(VectorRight);
+            VectorRight = new Vector3Int(VectorRight.x + 1, VectorRight.y, VectorRight.z);
         }
 
-        Vector3Int VectorY = new Vector3Int(Vector.x - 1, Vector.y, Vector.z);
-        while (FlipTilemap.HasTile(VectorY) == true && IsinTileChange(VectorY) == false)
+        Vector3Int VectorLeft = new Vector3Int(Vector.x - 1, Vector.y, Vector.z);
+        while (FlipTilemap.HasTile(VectorLeft) == true && IsinTileChange(VectorLeft) == false)
         {
-            setTile(VectorY);
-            TileChange.Add(VectorY);
-            VectorY = new Vector3Int(VectorY.x - 1, VectorY.y, VectorY.z);
+            setTile(VectorLeft);
+            TileChange.Add(VectorLeft);
+            VectorLeft = new Vector3Int(VectorLeft.x - 1, VectorLeft.y, VectorLeft.z);
         }
 
-        Vector3Int VectorW = new Vector3Int(Vector.x, Vector.y + 1, Vector.z);
-        while (FlipTilemap.HasTile(VectorW) == true && IsinTileChange(VectorW) == false)
+        Vector3Int VectorUp = new Vector3Int(Vector.x, Vector.y + 1, Vector.z);
+        while (FlipTilemap.HasTile(VectorUp) == true && IsinTileChange(VectorUp) == false)
         {
-            setTile(VectorW);
-            TileChange.Add(VectorW);
-            VectorW = new Vector3Int(VectorW.x, VectorW.y + 1, VectorW.z);
+            setTile(VectorUp);
+            TileChange.Add(VectorUp);
+            VectorUp = new Vector3Int(VectorUp.x, VectorUp.y + 1, VectorUp.z);
         }
 
-        Vector3Int VectorH = new Vector3Int(Vector.x, Vector.y - 1, Vector.z);
-        while (FlipTilemap.HasTile(VectorH) == true && IsinTileChange(VectorH) == false)
+        Vector3Int VectorDown = new Vector3Int(Vector.x, Vector.y - 1, Vector.z);
+        while (FlipTilemap.HasTile(VectorDown) == true && IsinTileChange(VectorDown) == false)
         {
-            setTile(VectorH);
-            TileChange.Add(VectorH);
-            VectorH = new Vector3Int(VectorH.x, VectorH.y - 1, VectorH.z);
+            setTile(VectorDown);
+            TileChange.Add(VectorDown);
+            VectorDown = new Vector3Int(VectorDown.x, VectorDown.y - 1, VectorDown.z);
         }
 
     }

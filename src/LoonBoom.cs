@@ -163,8 +163,8 @@ public class LoonBoom : MonoBehaviour,IeBoom,IeRedBoom,IEBoomRangeAnim
     void InstateBoomRangeAnim(Vector3 Postion)
     {
         // Markers are parented to the bomb, so they move with it and go when it is destroyed.
-        GameObject T1 = Instantiate(BoomRange, Postion, Quaternion.identity,gameObject.transform);
-        RangeAnimlist.Add(T1);
+        GameObject rangeAnim = Instantiate(BoomRange, Postion, Quaternion.identity,gameObject.transform);
+        RangeAnimlist.Add(rangeAnim);
     }
 
     public void CleanRangeAnim()

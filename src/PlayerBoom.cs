@@ -109,7 +109,7 @@ public class PlayerBoom : MonoBehaviour
         // picks it up, whose touch end raises that release too, nor while no touch is down.
         else if (MouseTile && Input.touchCount > 0)
         {
-            FlowerMouser();
+            FollowMouse();
             if (Input.GetKeyUp(KeyCode.Mouse0))
             { 
                 PutTileDown(GetTileVector()); 
@@ -297,32 +297,32 @@ public class PlayerBoom : MonoBehaviour
 
     }
 
-    private void SetTiletag(Tilemap tag)
+    private void SetTiletag(Tilemap tilemap)
     {
-        switch (tag.tag)
+        switch (tilemap.tag)
         {
             case "Target":
-                TargetTile = tag;
+                TargetTile = tilemap;
                 break;
 
             case "Base":
-                BaseTile = tag;
+                BaseTile = tilemap;
                 break;
 
             case "Wall":
-                WallTile = tag;
+                WallTile = tilemap;
                 break;
 
             case "BaseItem":
-                BaseItem = tag;
+                BaseItem = tilemap;
                 break;
 
             case "ItemSave":
-                ItemTile = tag;
+                ItemTile = tilemap;
                 break;
 
             case "Flip":
-                FlipTile = tag;
+                FlipTile = tilemap;
                 break;
             default:
 
@@ -586,7 +586,7 @@ public class PlayerBoom : MonoBehaviour
     {
         Destroy(GetWorldObject());
     }
-    private void FlowerMouser()
+    private void FollowMouse()
     {
 
         Vector3 vector3 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
@@ -622,8 +622,8 @@ public class PlayerBoom : MonoBehaviour
             {
                 if (_Tile.HasTile(item))
                 {
-                    var stator = BaseGrid.GetCellCenterWorld(item);
-                    InstantiateObject = Instantiate(PreformGameobject, new Vector2(stator.x, stator.y), Quaternion.identity, LevelDataParent.transform);
+                    var center = BaseGrid.GetCellCenterWorld(item);
+                    InstantiateObject = Instantiate(PreformGameobject, new Vector2(center.x, center.y), Quaternion.identity, LevelDataParent.transform);
                     gameObjects.Add(InstantiateObject);
 
                 }
@@ -675,11 +675,11 @@ public class PlayerBoom : MonoBehaviour
             {
                 if (_Tile.HasTile(item))
                 {
-                    var stator = Grid.GetCellCenterWorld(item);
+                    var center = Grid.GetCellCenterWorld(item);
                     GameObject prefab = GetObject(item);
                     if (prefab != null)
                     {
-                        InstantiateObject = Instantiate(prefab, new Vector2(stator.x, stator.y), Quaternion.identity, LevelDataParent.transform);
+                        InstantiateObject = Instantiate(prefab, new Vector2(center.x, center.y), Quaternion.identity, LevelDataParent.transform);
                         gameObjects.Add(InstantiateObject);
                     }
 

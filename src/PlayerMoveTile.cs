@@ -23,7 +23,7 @@ public class PlayerMoveTile : MonoBehaviour
 
     public LayerMask StopMove;
     private Vector2 TargetVector;
-    private Vector2 Test = Vector2.zero;
+    private Vector2 Velocity = Vector2.zero;
 
     IETarget TileMapTarget;
 
@@ -127,7 +127,7 @@ public class PlayerMoveTile : MonoBehaviour
                 while (Vector3.Distance(item.transform.position, TargetVector) > 0.001f)
                 {
 
-                    item.transform.position = Vector2.SmoothDamp(item.transform.position, TargetVector, ref Test, 5);
+                    item.transform.position = Vector2.SmoothDamp(item.transform.position, TargetVector, ref Velocity, 5);
                 }
             }
 
@@ -239,8 +239,8 @@ public class PlayerMoveTile : MonoBehaviour
             {
                 if (_Tile.HasTile(item))
                 {
-                    var stator = BaseGrid.GetCellCenterWorld(item);
-                    InstantiateObject = Instantiate(PreformGameobject, new Vector2(stator.x, stator.y), Quaternion.identity);
+                    var center = BaseGrid.GetCellCenterWorld(item);
+                    InstantiateObject = Instantiate(PreformGameobject, new Vector2(center.x, center.y), Quaternion.identity);
                     gameObjects.Add(InstantiateObject);
 
                 }

@@ -126,8 +126,8 @@ public class RedBoom : MonoBehaviour,IeRedBoom,IEBoomRangeAnim{
     {
 
         // Parented to the bomb, so markers move with it and go when it is destroyed.
-        GameObject gameObject1 = Instantiate(BoomRange, Postion,Quaternion.identity,gameObject.transform);
-        RangeAnimlist.Add(gameObject1);
+        GameObject rangeAnim = Instantiate(BoomRange, Postion,Quaternion.identity,gameObject.transform);
+        RangeAnimlist.Add(rangeAnim);
     }
   
     public void CleanRangeAnim() {

@@ -28,12 +28,12 @@ public class Tagtile
     /// <summary>
     /// Called from the constructor, so FlipTagtile's override already runs during construction.
     /// </summary>
-    public virtual void SetTiletag(Tilemap tag) {
-        switch (tag.tag)
+    public virtual void SetTiletag(Tilemap tilemap) {
+        switch (tilemap.tag)
         {
 
             case "Base":
-                BaseTile = tag;
+                BaseTile = tilemap;
                 break;
             default:
                 break;
@@ -44,9 +44,9 @@ public class Tagtile
     /// True only if the cell holding this world position has a tile on BaseTile. Throws if no child
     /// was tagged "Base".
     /// </summary>
-    public bool inBasetile(Vector3 vector3Int) {
-        Vector3Int vector33IntPoint = TileGrid.WorldToCell(vector3Int) ;
-        return BaseTile.HasTile(vector33IntPoint);
+    public bool inBasetile(Vector3 vector3) {
+        Vector3Int cell = TileGrid.WorldToCell(vector3) ;
+        return BaseTile.HasTile(cell);
     }
 }
 
@@ -54,13 +54,13 @@ public class Tagtile
 /// Keeps the child tagged "Flip" in BaseTile instead, so inBasetile tests that tilemap.
 /// </summary>
 public class FlipTagtile : Tagtile {
-    public override void SetTiletag(Tilemap tag)
+    public override void SetTiletag(Tilemap tilemap)
     {
-        switch (tag.tag)
+        switch (tilemap.tag)
         {
 
             case "Flip":
-                BaseTile = tag;
+                BaseTile = tilemap;
                 break;
             default:
                 break;

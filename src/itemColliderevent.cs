@@ -22,26 +22,26 @@ public class itemColliderevent : MonoBehaviour
     {
         if (collision.gameObject != null)
         {
-            GameObject gameObject = collision.gameObject;
-            if (gameObject.GetComponent<IeBoom>() != null)
+            GameObject other = collision.gameObject;
+            if (other.GetComponent<IeBoom>() != null)
             {
-                gameObject.GetComponent<IeBoom>().Boom();
+                other.GetComponent<IeBoom>().Boom();
             }
-            if (gameObject.GetComponent<IeTransmit>() != null)
+            if (other.GetComponent<IeTransmit>() != null)
             {
-                gameObject.GetComponent<IeTransmit>().transmit();
+                other.GetComponent<IeTransmit>().transmit();
             }
-            if (gameObject.GetComponent<IeFlyBoom>() != null)
+            if (other.GetComponent<IeFlyBoom>() != null)
             {
-                gameObject.GetComponent<IeFlyBoom>().Boom();
+                other.GetComponent<IeFlyBoom>().Boom();
             }
-            if (gameObject.GetComponent<IeRedBoom>() != null)
+            if (other.GetComponent<IeRedBoom>() != null)
             {
-                gameObject.GetComponent<IeRedBoom>().Boom();
+                other.GetComponent<IeRedBoom>().Boom();
             }
-             if (gameObject.tag == "Target"|| gameObject.tag == "Candestroy")
+             if (other.tag == "Target"|| other.tag == "Candestroy")
             {
-              Destroy(gameObject);
+              Destroy(other);
             }
             
         }
