@@ -179,7 +179,7 @@ public class PlayerMoveTile : MonoBehaviour
                
                 vector.x++;
             }
-            return Grid.GetCellCenterWorld(Vector3Int.CeilToInt(new Vector3( vector.x - 1, vector.y, vector.z)));
+            return Grid.GetCellCenterWorld(new Vector3Int(vector.x - 1, vector.y, vector.z));
 
         }
         if (dir == Vector2.right)
@@ -189,7 +189,7 @@ public class PlayerMoveTile : MonoBehaviour
 
                 vector.x--;
             }
-            return Grid.GetCellCenterWorld(Vector3Int.CeilToInt(new Vector3( vector.x + 1, vector.y, vector.z)));
+            return Grid.GetCellCenterWorld(new Vector3Int(vector.x + 1, vector.y, vector.z));
         }
         if (dir == Vector2.up)
         {
@@ -197,7 +197,7 @@ public class PlayerMoveTile : MonoBehaviour
             {
                 vector.y--;
             }
-            return Grid.GetCellCenterWorld(Vector3Int.CeilToInt(new Vector3(vector.x, vector.y + 1, vector.z)));
+            return Grid.GetCellCenterWorld(new Vector3Int(vector.x, vector.y + 1, vector.z));
         }
         if (dir == Vector2.down)
         {
@@ -205,7 +205,7 @@ public class PlayerMoveTile : MonoBehaviour
             {
                 vector.y++;
             }
-            return Grid.GetCellCenterWorld(Vector3Int.CeilToInt(new Vector3(vector.x, vector.y - 1, vector.z)));
+            return Grid.GetCellCenterWorld(new Vector3Int(vector.x, vector.y - 1, vector.z));
         }
         // Directions other than the four axes fall back to the current cell centre.
         return BaseTile.GetCellCenterWorld(vector);
