@@ -83,10 +83,9 @@ public class FlipTileAround : IEFlip
             }
         }
 
-        Vector3 Filp2 = new Vector3(Vector3.x, Vector3.y, Vector3.z);
-        if (tagtile.inBasetile(Filp2) == true)
+        if (tagtile.inBasetile(Vector3) == true)
         {
-            setTile(tagtile.GetTileVector3(Filp2));
+            setTile(tagtile.GetTileVector3(Vector3));
         }
 
     }
